@@ -144,7 +144,8 @@ namespace PrinterUpload
             }
             else
             {
-                for (int i = 0; i < (20 - name.Length) / 2; i++)
+                int pad = (20 - name.Length) / 2;
+                for (int i = 0; i < pad; i++)
                 {
                     name = " " + name;
                 }
