@@ -6,4 +6,4 @@ make -s -C stubs && dotnet build -nologo -v q || exit 1
 stubs/display.sh COM1 &
 stubs/display.sh COM3 &
 trap 'kill $(jobs -p)' EXIT
-MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/libptyioctl.so" mono bin/Debug/net48/PrinterUpload.exe
+MONO_IOMAP=all LD_PRELOAD="$PWD/stubs/libkernel32.so $PWD/stubs/libptyioctl.so" mono bin/Debug/net48/PrinterUpload.exe

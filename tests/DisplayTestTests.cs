@@ -156,4 +156,21 @@ public class DisplayTestTests : IDisposable
         Assert.False(Find<CheckBox>("checkBox2").Checked);
         Assert.Empty(Find<ComboBox>("cboUsb").Items);
     }
+
+    [Fact]
+    public void ClosingSavesSettingsAndTheNextStartRestoresThem()
+    {
+        Find<ComboBox>("bps1").SelectedIndex = 3;
+        Find<ComboBox>("cboCodepage").SelectedIndex = 9;
+        Find<CheckBox>("checkBox1").Checked = false;
+        form.Close();
+        using (DisplayTest next = new DisplayTest())
+        {
+            next.Show();
+            Assert.Equal("19200", Ui.Find<ComboBox>(next, "bps1").Text);
+            Assert.Equal("9600", Ui.Find<ComboBox>(next, "bps2").Text);
+            Assert.Equal("Page 16 WPC1252", Ui.Find<ComboBox>(next, "cboCodepage").Text);
+            Assert.False(Ui.Find<CheckBox>(next, "checkBox1").Checked);
+        }
+    }
 }
