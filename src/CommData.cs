@@ -95,7 +95,7 @@ namespace PrinterUpload
                 {
                     // Reads rows from the end of the file first. BMP stores rows bottom-up, so
                     // output row 0 is the top of the picture.
-                    long n = len - (wf * (i + 1)) + j;
+                    long n = len - (w * (i + 1)) + j;
                     if (j < wf)
                     {
                         //将单色图片中的数据取反
