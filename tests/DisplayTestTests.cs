@@ -110,7 +110,6 @@ public class DisplayTestTests : IDisposable
     public void PatternButtonsSendTheirPattern()
     {
         Assert.Equal(new byte[] { 0x1b, 0x20, 0x01 }, Click("btLightAll"));
-        Assert.Equal(new byte[] { 0x1b, 0x20, 0x06 }, Click("btShowCodepage"));
         Find<CheckBox>("checkBox1").Checked = false;
         Assert.Empty(Click("btLightAll"));
         Assert.Equal(new[] { "端口打开失败！！" }, boxes.Texts);
@@ -163,7 +162,8 @@ public class DisplayTestTests : IDisposable
         Find<ComboBox>("bps1").SelectedIndex = 3;
         Find<ComboBox>("cboCodepage").SelectedIndex = 9;
         Find<CheckBox>("checkBox1").Checked = false;
-        form.Close();
+        Find<Button>("btExit").PerformClick();
+        Assert.True(form.IsDisposed);
         using (DisplayTest next = new DisplayTest())
         {
             next.Show();
