@@ -117,7 +117,6 @@ long WritePrivateProfileString(const char *section, const char *key, const char 
     char *lines[MAX_LINES + 2], *path, line[4096];
     int n = read_lines(file, lines), s = find_section(lines, n, section), at, i;
     FILE *f;
-    snprintf(line, sizeof line, "%s=%s", key, value);
     if (s < 0) {
         snprintf(line, sizeof line, "[%s]", section);
         lines[n++] = strdup(line);
