@@ -479,6 +479,7 @@ namespace PrinterUpload
             {
                 PortComm port = NewCommon();
                 port.SendData("1b 20 01", true);
+                port.Close();
             }
             catch (Exception ex)
             {
@@ -509,6 +510,7 @@ namespace PrinterUpload
             {
                 PortComm port = NewCommon();
                 port.SendData("1b 20 02", true);
+                port.Close();
             }
             catch (Exception ex)
             {
@@ -522,6 +524,7 @@ namespace PrinterUpload
             {
                 PortComm port = NewCommon();
                 port.SendData("1b 20 03", true);
+                port.Close();
             }
             catch (Exception ex)
             {
@@ -535,6 +538,7 @@ namespace PrinterUpload
             {
                 PortComm port = NewCommon();
                 port.SendData("1b 20 04", true);
+                port.Close();
             }
             catch (Exception ex)
             {
@@ -548,6 +552,7 @@ namespace PrinterUpload
             {
                 PortComm port = NewCommon();
                 port.SendData("1b 20 05", true);
+                port.Close();
             }
             catch (Exception ex)
             {
@@ -561,6 +566,7 @@ namespace PrinterUpload
             {
                 PortComm port = NewCommon();
                 port.SendData("1b 20 06", true);
+                port.Close();
             }
             catch (Exception ex)
             {
@@ -571,15 +577,27 @@ namespace PrinterUpload
         //运行指令
         private void button1_Click(object sender, EventArgs e)
         {
+            PortComm port = null;
             try
             {
                 // checkBox3 chooses whether the text is sent as hex or as plain text. Empty input
                 // sends nothing and opens no port.
-                if (comboBox1.Text.Length>0)NewCommon().SendData(comboBox1.Text, checkBox3.Checked);
+                if (comboBox1.Text.Length>0)
+                {
+                    port = NewCommon();
+                    port.SendData(comboBox1.Text, checkBox3.Checked);
+                }
             }
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                if (port != null)
+                {
+                    port.Close();
+                }
             }
         }
 
@@ -589,18 +607,32 @@ namespace PrinterUpload
         /// </summary>
         private void button2_Click(object sender, EventArgs e)
         {
-            PortComm port = NewCommon();
-            foreach (DataRow dr in PageCode().Rows)
+            PortComm port = null;
+            try
             {
-                port.SendData(new byte[] { 0x0c });
-                // Column 1 already carries 7 leading spaces, and Center adds more.
-                port.SendData(Center(dr[1].ToString()));
-                port.SendData(new byte[] { 0x1f, 0x24, 0x01, 0x02 });
-                byte[] Ccmd = (byte[])dr[2];
-                port.SendData(Ccmd);
-                System.Threading.Thread.Sleep(4000);
+                port = NewCommon();
+                foreach (DataRow dr in PageCode().Rows)
+                {
+                    port.SendData(new byte[] { 0x0c });
+                    // Column 1 already carries 7 leading spaces, and Center adds more.
+                    port.SendData(Center(dr[1].ToString()));
+                    port.SendData(new byte[] { 0x1f, 0x24, 0x01, 0x02 });
+                    byte[] Ccmd = (byte[])dr[2];
+                    port.SendData(Ccmd);
+                    System.Threading.Thread.Sleep(4000);
+                }
             }
-            port.Close();
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
+            finally
+            {
+                if (port != null)
+                {
+                    port.Close();
+                }
+            }
         }
 
         private void DisplayTest_FormClosing(object sender, FormClosingEventArgs e)

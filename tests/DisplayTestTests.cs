@@ -110,6 +110,7 @@ public class DisplayTestTests : IDisposable
     public void PatternButtonsSendTheirPattern()
     {
         Assert.Equal(new byte[] { 0x1b, 0x20, 0x01 }, Click("btLightAll"));
+        Assert.False(com1.HeldOpen);
         Find<CheckBox>("checkBox1").Checked = false;
         Assert.Empty(Click("btLightAll"));
         Assert.Equal(new[] { "端口打开失败！！" }, boxes.Texts);
@@ -130,6 +131,7 @@ public class DisplayTestTests : IDisposable
         command.Text = "1G";
         Assert.Empty(Click("button1"));
         Assert.Single(boxes.Texts);
+        Assert.False(com1.HeldOpen);
     }
 
     [Fact]
@@ -145,6 +147,9 @@ public class DisplayTestTests : IDisposable
             at += head.Length + 20;
         }
         Assert.Equal(at, got.Length);
+        Find<CheckBox>("checkBox1").Checked = false;
+        Assert.Empty(Click("button2"));
+        Assert.Equal(new[] { "端口打开失败！！" }, boxes.Texts);
     }
 
     [Fact]

@@ -4,6 +4,8 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
+using System.Text;
 using System.Threading;
 using System.Windows.Forms;
 
@@ -110,6 +112,28 @@ sealed class Display : IDisposable
     public byte[] Received
     {
         get { return File.ReadAllBytes(name + ".bin"); }
+    }
+
+    [DllImport("libc")]
+    static extern int readlink(string path, byte[] target, int size);
+
+    static string Target(string link)
+    {
+        byte[] target = new byte[256];
+        int n = readlink(link, target, target.Length);
+        return n < 0 ? null : Encoding.ASCII.GetString(target, 0, n);
+    }
+
+    /// <summary>
+    /// Whether this process (the program under test) still holds the display's terminal open.
+    /// </summary>
+    public bool HeldOpen
+    {
+        get
+        {
+            string terminal = Target(name);
+            return Directory.GetFileSystemEntries("/proc/self/fd").Any(fd => Target(fd) == terminal);
+        }
     }
 
     public void Dispose()
