@@ -31,7 +31,7 @@ namespace PrinterUpload
                 }
                 // Only reached when at least one port exists. When USB ports exist, the
                 // highest-numbered one is preselected.
-                cboCom.SelectedIndex = 0;
+                if (cboCom.Items.Count > 0) cboCom.SelectedIndex = 0;
                 if (cboUsb.Items.Count > 0) cboUsb.SelectedIndex = cboUsb.Items.Count - 1;
                 else checkBox2.Checked = false;
             }
@@ -173,6 +173,7 @@ namespace PrinterUpload
         /// </summary>
         private void PrepareData()
         {
+            SetTempValues();
             btExit.Enabled = false;
             btLightAll.Enabled = false;
             btLightLeftCol.Enabled = false;
@@ -183,7 +184,6 @@ namespace PrinterUpload
             btRunTest.Text = "停止测试";
             IsInThread = true;
             btRefresh.Enabled = false;
-            SetTempValues();
         }
 
         /// <summary>
@@ -226,15 +226,24 @@ namespace PrinterUpload
                     MessageBox.Show("请先选择测试端口");
                     return;
                 }
-                PrepareData();
+                try
+                {
+                    PrepareData();
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message);
+                    return;
+                }
                 td = new Thread(threadTest);
                 td.Start();
             }
             else
             {
                 // Aborting raises ThreadAbortException in the worker, and RunTest catches it.
-                // Compleate then runs here on the UI thread.
+                // Once the worker has ended, Compleate runs here on the UI thread.
                 td.Abort();
+                td.Join();
                 Compleate();
             }
         }

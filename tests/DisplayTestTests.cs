@@ -82,12 +82,18 @@ public class DisplayTestTests : IDisposable
     }
 
     [Fact]
-    public void RoutineTestNeedsATickedPort()
+    public void RoutineTestNeedsATickedPortAndANumericBaudRate()
     {
         Find<CheckBox>("checkBox1").Checked = false;
         Assert.Empty(Click("btRunTest"));
         Assert.Equal(new[] { "请先选择测试端口" }, boxes.Texts);
         Assert.Equal("例行测试", Find<Button>("btRunTest").Text);
+        Find<CheckBox>("checkBox1").Checked = true;
+        Find<ComboBox>("bps1").Text = "abc";
+        Assert.Empty(Click("btRunTest"));
+        Assert.Equal(2, boxes.Texts.Length);
+        Assert.Equal("例行测试", Find<Button>("btRunTest").Text);
+        Assert.True(Find<Button>("btExit").Enabled);
     }
 
     [Fact]
