@@ -49,6 +49,7 @@ namespace PrinterUpload
             byte[] temp = new byte[fi.Length];
             FileStream fsRead = fi.OpenRead();                                          //   以只读方式打开  
             fsRead.Read(temp, 0, (int)fi.Length);                                       //   读取文件数据  
+            fsRead.Close();
             // A BMP file starts with the two bytes "BM".
             if (temp[0] != 'B' || temp[1] != 'M')                                       //   检查是否是位图文件
             {
@@ -166,6 +167,7 @@ namespace PrinterUpload
 
             // A Bitmap read from a stream needs that stream open while the bitmap is used, so
             // tmpStream must stay open.
+            originalImage.Dispose();
             originalImage = new Bitmap(tmpStream);  //最后创建图片
             return originalImage;
         }

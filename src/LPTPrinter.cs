@@ -41,14 +41,16 @@ namespace PrinterUpload
 
             // true makes the SafeFileHandle own the handle, so closing the stream also closes the
             // port.
-            SafeFileHandle hFile = new SafeFileHandle(p, true);
-            FileStream fs = new FileStream(hFile,FileAccess.ReadWrite);
-            // Encoding.Default is the system ANSI code page. WriteLine adds CR LF after the text.
-            StreamWriter sw = new StreamWriter(fs,Encoding.Default);           
-            sw.WriteLine (data);
+            using (SafeFileHandle hFile = new SafeFileHandle(p, true))
+            {
+                FileStream fs = new FileStream(hFile,FileAccess.ReadWrite);
+                // Encoding.Default is the system ANSI code page. WriteLine adds CR LF after the text.
+                StreamWriter sw = new StreamWriter(fs,Encoding.Default);           
+                sw.WriteLine (data);
 
-            sw.Close ();
-            fs.Close ();
+                sw.Close ();
+                fs.Close ();
+            }
         }
 
         public void Print(byte[] data) {
@@ -60,13 +62,15 @@ namespace PrinterUpload
                     string.Format("{0} Port Open Failed", prnPort)
                 );
             }
-            SafeFileHandle hFile = new SafeFileHandle(p, true);
-            FileStream fs = new FileStream(hFile, FileAccess.ReadWrite);
-            BinaryWriter bw = new BinaryWriter(fs);
-            // Bytes go out unchanged, with no encoding and no line ending.
-            bw.Write (data);
-            bw.Close();
-            fs.Close();
+            using (SafeFileHandle hFile = new SafeFileHandle(p, true))
+            {
+                FileStream fs = new FileStream(hFile, FileAccess.ReadWrite);
+                BinaryWriter bw = new BinaryWriter(fs);
+                // Bytes go out unchanged, with no encoding and no line ending.
+                bw.Write (data);
+                bw.Close();
+                fs.Close();
+            }
         }
     }
 }

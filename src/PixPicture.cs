@@ -25,10 +25,14 @@ namespace PrinterUpload
                     new Rectangle(Point.Empty, original.Size),     
                     0, 0, imgBW.Width, imgBW.Height,    
                     GraphicsUnit.Pixel, atts);    
+                atts.Dispose();
             }    
-            return imgBW.Clone(
-                new Rectangle(Point.Empty, imgBW.Size), 
-                PixelFormat.Format1bppIndexed);    
+            using (imgBW)
+            {
+                return imgBW.Clone(
+                    new Rectangle(Point.Empty, imgBW.Size), 
+                    PixelFormat.Format1bppIndexed);    
+            }
         }    
     }
 }

@@ -15,14 +15,14 @@ namespace PrinterUpload
         private int DEFAULT_PORT = 9100;
         private IPAddress ipAddress;
         public void SendMessage(byte[] data) {
+            // Empty data returns before connecting, so no connection is made.
+            if(data.Length==0)
+                return;
             IPEndPoint ie = new IPEndPoint(ipAddress, DEFAULT_PORT);
             Socket socket = new Socket(
                 AddressFamily.InterNetwork, 
                 SocketType.Stream,
                 ProtocolType.Tcp);
-            // Empty data returns before connecting, so no connection is made.
-            if(data.Length==0)
-                return;
             try {
                 socket.Connect(ie);
                 socket.Send(data);
