@@ -190,7 +190,7 @@ namespace PrinterUpload
         /// Restores the idle UI. It must run on the UI thread, which is why the worker calls it
         /// through Invoke. It also closes the shared port, and a failure while closing is ignored.
         /// </summary>
-        private void Compleate()
+        private void Complete()
         {
             btExit.Enabled = true;
             btLightAll.Enabled = true;
@@ -241,10 +241,10 @@ namespace PrinterUpload
             else
             {
                 // Aborting raises ThreadAbortException in the worker, and RunTest catches it.
-                // Once the worker has ended, Compleate runs here on the UI thread.
+                // Once the worker has ended, Complete runs here on the UI thread.
                 td.Abort();
                 td.Join();
-                Compleate();
+                Complete();
             }
         }
 
@@ -257,7 +257,7 @@ namespace PrinterUpload
             RunTest();
             this.Invoke(new EventHandler(delegate
             {
-                Compleate();
+                Complete();
             }
             ));
             MessageBox.Show("测试完成");
