@@ -397,8 +397,8 @@ namespace PrinterUpload
                         System.Threading.Thread.Sleep(1000);
                         port.SendData(Center(cboCodepage.SelectedValue.ToString()));
                         port.SendData(new byte[] { 0x1f, 0x24, 0x01, 0x02 });
-                        byte[] Ccmd = (byte[])(cboCodepage.SelectedItem as DataRowView).Row[2];
-                        port.SendData(Ccmd);
+                        byte[] codePageCmd = (byte[])(cboCodepage.SelectedItem as DataRowView).Row[2];
+                        port.SendData(codePageCmd);
                         System.Threading.Thread.Sleep(4000);
                         EPSONTest(port);
                         port.Close();
@@ -441,31 +441,31 @@ namespace PrinterUpload
         /// </summary>
         private void Test(string com, int baudrate)
         {
-            PortComm prot = new PortComm(com, baudrate);
-            byte[] clearC = (byte[])(cboModal.SelectedItem as DataRowView).Row[2];
-            prot.SendData(clearC);
-            if (checkBox1.Checked) prot.SendData("   COM TEST START");
-            else prot.SendData("   USB TEST START");
+            PortComm port = new PortComm(com, baudrate);
+            byte[] clearCmd = (byte[])(cboModal.SelectedItem as DataRowView).Row[2];
+            port.SendData(clearCmd);
+            if (checkBox1.Checked) port.SendData("   COM TEST START");
+            else port.SendData("   USB TEST START");
             System.Threading.Thread.Sleep(3000);
             ShowMessage("点屏测试...");
-            prot.SendData(new byte[] { 0x1b, 0x20, 0x00 });
+            port.SendData(new byte[] { 0x1b, 0x20, 0x00 });
             System.Threading.Thread.Sleep(20000);
-            prot.SendData(Center(cboModal.SelectedValue.ToString()));
+            port.SendData(Center(cboModal.SelectedValue.ToString()));
             System.Threading.Thread.Sleep(1000);
-            prot.SendData(new byte[] { 0x1b, 0x3d, 0x10 });
-            prot.SendData(new byte[] { 0x0c });
+            port.SendData(new byte[] { 0x1b, 0x3d, 0x10 });
+            port.SendData(new byte[] { 0x0c });
             ShowMessage("切换到EPSON MODAL.显示字符集.");
             System.Threading.Thread.Sleep(1000);
-            prot.SendData(Center(cboCodepage.SelectedValue.ToString()));
-            prot.SendData(new byte[] { 0x1f, 0x24, 0x01, 0x02 });
-            byte[] Bcmd = (byte[])(cboCodepage.SelectedItem as DataRowView).Row[2];
-            prot.SendData(Bcmd);
+            port.SendData(Center(cboCodepage.SelectedValue.ToString()));
+            port.SendData(new byte[] { 0x1f, 0x24, 0x01, 0x02 });
+            byte[] codePageCmd = (byte[])(cboCodepage.SelectedItem as DataRowView).Row[2];
+            port.SendData(codePageCmd);
             System.Threading.Thread.Sleep(4000);
             if (!checkBox1.Checked || !checkBox2.Checked)
             {
-                EPSONTest(prot);
+                EPSONTest(port);
             }
-            prot.Close();
+            port.Close();
         }
 
         private void EPSONTest(PortComm port)
@@ -626,8 +626,8 @@ namespace PrinterUpload
                     // Column 1 already carries 7 leading spaces, and Center adds more.
                     port.SendData(Center(dr[1].ToString()));
                     port.SendData(new byte[] { 0x1f, 0x24, 0x01, 0x02 });
-                    byte[] Ccmd = (byte[])dr[2];
-                    port.SendData(Ccmd);
+                    byte[] codePageCmd = (byte[])dr[2];
+                    port.SendData(codePageCmd);
                     System.Threading.Thread.Sleep(4000);
                 }
             }
