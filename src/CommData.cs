@@ -55,44 +55,44 @@ namespace PrinterUpload
             {
                 throw new Exception("Not BMP Picture");
             }
-            byte[] flag = new byte[2];
+            byte[] bitCount = new byte[2];
             for (int i = 0; i < 2; i++)
             {
                 // Offset 0x1C is the bits-per-pixel field of the BMP info header. Only 1 is
                 // accepted.
-                flag[i] = temp[i + 28];                                                 //   从0x1C起点读2位，检查是否是  单色位图  
+                bitCount[i] = temp[i + 28];                                             //   从0x1C起点读2位，检查是否是  单色位图  
             }
-            if (BitConverter.ToInt16(flag, 0) != 1)                                     //   检查是否是  单色位图  
+            if (BitConverter.ToInt16(bitCount, 0) != 1)                                 //   检查是否是  单色位图  
             {
                 throw new Exception("不是单色位图！");
             }
             //图片宽度
-            byte[] WidthBytes = new byte[4];                                            //图片宽度
+            byte[] SizeBytes = new byte[4];                                             //图片宽度
             for (int i = 0; i < 4; i++)
             {
                 // Width is at 0x12 and height at 0x16, both little-endian.
-                WidthBytes[i] = temp[i + 18];                                           //   取出宽高，各占4位，从开始坐标为0x12的位置  
+                SizeBytes[i] = temp[i + 18];                                            //   取出宽高，各占4位，从开始坐标为0x12的位置  
             }
-            long widths = BitConverter.ToInt16(WidthBytes, 0);                          //   转为10进制
+            long width = BitConverter.ToInt16(SizeBytes, 0);                            //   转为10进制
             //图片高度  
             for (int i = 0; i < 4; i++)
             {
-                WidthBytes[i] = temp[i + 22];
+                SizeBytes[i] = temp[i + 22];
             }
-            long HeightBit = BitConverter.ToInt16(WidthBytes, 0);                       //   转为10进制
+            long height = BitConverter.ToInt16(SizeBytes, 0);                           //   转为10进制
 
             //计算实际宽度及数据区总长度
-            long w = (widths / 32 + ((widths % 32) > 0 ? 1 : 0)) * 4;                   //   按通用图片存储宽度 
+            long w = (width / 32 + ((width % 32) > 0 ? 1 : 0)) * 4;                     //   按通用图片存储宽度 
             // Bytes per printed row, rounded up. For example, width 100 gives 12 + 1 = 13 bytes,
             // and height 50 gives 650 bytes in total.
-            long wf = widths / 8 + ((widths % 8) > 0 ? 1 : 0);                          //  实际单色图宽度 
-            int DataBit = Convert.ToInt32(wf * HeightBit);                              //   计算单色图文件数据区位数
-            byte[] PicData = new byte[DataBit];                                         //   根据单色图文件数据总长度建立相关数组
+            long wf = width / 8 + ((width % 8) > 0 ? 1 : 0);                            //  实际单色图宽度 
+            int dataLength = Convert.ToInt32(wf * height);                              //   计算单色图文件数据区位数
+            byte[] PicData = new byte[dataLength];                                      //   根据单色图文件数据总长度建立相关数组
             //获取数据区数据
-            for (long i = 0; i < HeightBit; i++)
+            for (long i = 0; i < height; i++)
             {
                 long s = 0;
-                for (int j = 0; j < widths; j++)
+                for (int j = 0; j < width; j++)
                 {
                     // Reads rows from the end of the file first. BMP stores rows bottom-up, so
                     // output row 0 is the top of the picture.
@@ -102,10 +102,10 @@ namespace PrinterUpload
                         //将单色图片中的数据取反
                         PicData[i * wf + s] = (byte)(~temp[n]);
                         //如果图片实际宽度不是8的整倍数，则多出的位用0补
-                        if ((widths % 8) > 0 && s == wf - 1)
+                        if ((width % 8) > 0 && s == wf - 1)
                         {
                             // Width 13 keeps the top 5 bits of the last byte; the rest become 0.
-                            int ss = PicData[i * wf + s] & GetBin(Convert.ToInt32(widths % 8));
+                            int ss = PicData[i * wf + s] & GetBin(Convert.ToInt32(width % 8));
                             PicData[i * wf + s] = (byte)ss;
                         }
                         s++;
