@@ -133,22 +133,22 @@ namespace PrinterUpload
 
             // Offset 0xA holds where pixel data starts. The palette fills the gap from 0x36 up to
             // it.
-            int ColorsStartPosition = ReadData(tmpStream, 0xA, 4);//表示颜色数据开始的位置
-            int ColorsEndPositon = 0x36;        //颜色模板从0x36开始，8位颜色占用(256*4)的空间
+            int DataStartPosition = ReadData(tmpStream, 0xA, 4);//表示颜色数据开始的位置
+            int PaletteStartPosition = 0x36;        //颜色模板从0x36开始，8位颜色占用(256*4)的空间
 
             int grayValue = 0;
             // Writes palette entries B, G, R, 0 with index equal to gray level, so byte value n
             // shows as gray n.
-            for (int i = ColorsEndPositon; i < ColorsStartPosition; i += 4)
+            for (int i = PaletteStartPosition; i < DataStartPosition; i += 4)
             {
-                byte[] gray = new byte[] { (byte)grayValue, (byte)grayValue, (byte)grayValue, (byte)0 };
+                byte[] gray = new byte[] { (byte)grayValue, (byte)grayValue, (byte)grayValue, 0 };
 
                 grayValue++;
                 tmpStream.Position = i;
                 tmpStream.Write(gray, 0, 4); //给0x36(BMP颜色模板的开始位置为0x36开始(4字节))
             }
 
-            byte[] SurplusProcImageData = new byte[imageBytes];
+            byte[] PaddedImageData = new byte[imageBytes];
             int tileWidth = originalWidth + fillWidth;  //计算出一行的实际宽度
             // Input row y is written to file row height − y − 1, because BMP stores the bottom row
             // first.
@@ -157,12 +157,12 @@ namespace PrinterUpload
                 int position = originalHeight - y - 1;
                 for (int x = 0; x < originalWidth; x++)
                 {
-                    SurplusProcImageData[position * tileWidth + x] = originalImageData[y * originalWidth + x];//填充数据，
+                    PaddedImageData[position * tileWidth + x] = originalImageData[y * originalWidth + x];//填充数据，
                 }
             }
 
-            tmpStream.Position = ColorsStartPosition;
-            tmpStream.Write(SurplusProcImageData, 0, imageBytes); //填充图片数据
+            tmpStream.Position = DataStartPosition;
+            tmpStream.Write(PaddedImageData, 0, imageBytes); //填充图片数据
             tmpStream.Flush();
 
             // A Bitmap read from a stream needs that stream open while the bitmap is used, so
