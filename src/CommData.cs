@@ -183,16 +183,13 @@ namespace PrinterUpload
         /// <returns>int value</returns>
         public static int ReadData(MemoryStream curStream, int startPosition, int length)
         {
-            int retValue = -1;
-
             byte[] tmp = new byte[length];
             //stream's position
             curStream.Position = startPosition;
             curStream.Read(tmp, 0, length);
             // length must be at least 4, since ToInt32 reads 4 bytes. BitConverter uses machine
             // byte order, which is little-endian on Windows x86 and x64, matching BMP fields.
-            retValue = BitConverter.ToInt32(tmp, 0);
-            return retValue;
+            return BitConverter.ToInt32(tmp, 0);
         }
 
         /// <summary>
