@@ -6,19 +6,19 @@ namespace PrinterUpload
     {
         public SocketClient(IPAddress ip, int port){
             ipAddress = ip;
-            DEFAULT_PORT = port;
+            this.port = port;
         }
         /// <summary>
         /// The constructor always overwrites this value, so 9100 is only the customary raw printing
         /// port.
         /// </summary>
-        private int DEFAULT_PORT = 9100;
+        private int port = 9100;
         private IPAddress ipAddress;
         public void SendMessage(byte[] data) {
             // Empty data returns before connecting, so no connection is made.
             if(data.Length==0)
                 return;
-            IPEndPoint ie = new IPEndPoint(ipAddress, DEFAULT_PORT);
+            IPEndPoint ie = new IPEndPoint(ipAddress, port);
             Socket socket = new Socket(
                 AddressFamily.InterNetwork, 
                 SocketType.Stream,
